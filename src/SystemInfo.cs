@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the screen from dimming while the scene runs.
+/// </summary>
+public class SystemInfo : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		//ios休眠时间
+		Screen.sleepTimeout = -1;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
