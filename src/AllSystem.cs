@@ -40,7 +40,7 @@ public class AllSystem : MonoBehaviour
                 P_ren.transform.localScale = Vector3.one;
                 m_biao.SetActive(false);
                 m_ren.SetActive(true);
-                isBiao = false;
+                isPeople = true;
             }
             else if(m_type=="biaoqian")
             {
@@ -49,7 +49,7 @@ public class AllSystem : MonoBehaviour
                 P_ren.transform.localScale = Vector3.zero;
                 m_biao.SetActive(true);
                 m_ren.SetActive(false);
-                isBiao = true;
+                isPeople = false;
             }
         }
 

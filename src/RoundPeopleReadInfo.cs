@@ -89,9 +89,9 @@ public class RoundPeopleReadInfo : MonoBehaviour {
 		// Distance is compared against the parent's slider value times 500, so a value of 0.2
 		// gives a 100 cutoff. The "otherpeople" bubble and bubbles locked by CloseButton are never
 		// rescaled here.
-		if(this.name != "otherpeople" && m_juli > this.transform.parent.GetComponent<BuildZhouBian>().GetValu()*500 && isXiaoShi && isClose == false)
+		if(this.name != "otherpeople" && m_juli > this.transform.parent.GetComponent<BuildZhouBian>().GetValu()*500 && !isXiaoShi && isClose == false)
 		{
-			// Only a bubble already marked with ChangeXiaoShi is hidden when it is out of range.
+			// A bubble that is not popped is hidden when it is out of range; a popped one stays hidden.
 			this.transform.localScale = new Vector3(0,0,0);
 		}
 		else if( this.name != "otherpeople" && m_juli < this.transform.parent.GetComponent<BuildZhouBian>().GetValu()*500 && !isXiaoShi && isClose == false)
