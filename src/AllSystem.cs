@@ -63,8 +63,8 @@ public class AllSystem : MonoBehaviour
                 OverAll.isPeople = true;
                 B_biao.transform.localScale = Vector3.zero;
                 P_ren.transform.localScale = Vector3.one;
-                m_biao.SetActive(true);
-                m_ren.SetActive(false);
+                m_biao.SetActive(false);
+                m_ren.SetActive(true);
                 isPeople = true;
                 OverAll.WorldType = "people";
                 OverAll.jo.Call("PeopleDown", new object[] { string.Empty });
@@ -74,8 +74,8 @@ public class AllSystem : MonoBehaviour
                 OverAll.isPeople = false;
                 B_biao.transform.localScale = Vector3.one;
                 P_ren.transform.localScale = Vector3.zero;
-                m_biao.SetActive(false);
-                m_ren.SetActive(true);
+                m_biao.SetActive(true);
+                m_ren.SetActive(false);
                 isPeople = false;
                 OverAll.WorldType = "biaoqian";
             }
@@ -107,6 +107,7 @@ public class AllSystem : MonoBehaviour
         mTexture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         mTexture.Apply();
         byte[] bytes = mTexture.EncodeToPNG();
+        Destroy(mTexture);
         // Overwrites any existing file at that path.
         File.WriteAllBytes(mFileName, bytes);
     }

@@ -98,7 +98,7 @@ public class BuidXin : MonoBehaviour
                 kk = quadInfo["data"]["qiniu_key"].ToString();
             }
 
-            StartCoroutine(SetX(quadInfo["data"]["azimuth"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_id"].ToString(), kk, quadInfo["data"]["content"].ToString(), quadInfo["data"]["type"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_img"].ToString(), quadInfo["data"]["sex"].ToString(), quadInfo["data"]["azimuth"].ToString(), quadInfo["data"]["street_address"].ToString()));
+            StartCoroutine(SetX(quadInfo["data"]["azimuth"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_id"].ToString(), kk, quadInfo["data"]["content"].ToString(), quadInfo["data"]["type"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_img"].ToString(), quadInfo["data"]["sex"].ToString(), quadInfo["data"]["mood_id"].ToString(), quadInfo["data"]["street_address"].ToString()));
         }
 
         yield return null;
@@ -386,15 +386,15 @@ public class BuidXin : MonoBehaviour
 
             }
 
-            // A reset requested by RestUrl only runs while OverAll.AllRun is true. Until then it
-            // waits, and the flag stays set.
-            if (isRest)
+            // A reset requested by RestUrl only runs while OverAll.AllRun is true and no load is in
+            // flight. Until then it waits, and the flag stays set.
+            if (isRest && isCanRest)
             {
                 isRest = false;
                 ReadCount = 0;
                 ReadJD = 0;
-                // isCanRest blocks a second load while one is in flight. It is set back by AddRead
-                // when all markers have reported, or by a failed request.
+                // isCanRest holds a second load while one is in flight. It is set back by AddRead
+                // when all markers have reported, by an empty list, or by a failed request.
                 if (isCanRest)
                 {
                     // All children are re-enabled and shrunk to zero so that old markers stay
@@ -416,7 +416,7 @@ public class BuidXin : MonoBehaviour
     }
     /// <summary>
     /// This only raises flags. The list is fetched in Update, and CanChangeType stays false until
-    /// every marker has reported through AddRead.
+    /// every marker has reported through AddRead, or the list comes back empty.
     /// </summary>
     public void RestUrl(string _url)
     {
@@ -425,7 +425,6 @@ public class BuidXin : MonoBehaviour
         //type chage with not;
         OverAll.CanChangeType = false;
         isRest = true;
-        isCanRest = true;
         isChuShi = false;
     }
 
@@ -445,11 +444,14 @@ public class BuidXin : MonoBehaviour
         {
             JsonData jd = JsonMapper.ToObject(www.text);
             ReadCount = jd["data"]["tag_list"].Count;
-            // An empty list closes the loading screen right away, because no AddRead call will
-            // come to do it.
+            // An empty list closes the loading screen and reopens the reset and type change right
+            // away, because no AddRead call will come to do it.
             if (ReadCount ==0)// this read 
             {
                 OverAll.jo.Call("surround_close_loading", string.Empty);
+                OverAll.isAllOver = true;
+                isCanRest = true;
+                OverAll.CanChangeType = true;
             }
             else
             {

@@ -172,11 +172,15 @@ public class RoundPeopleReadInfo : MonoBehaviour {
 		yield return www;
 		if(www.error != null)
 		{
+			if(this.name == "otherpeople")
+			{
+				OverAll.jo.Call("surround_close_loading", string.Empty);
+			}
 		}
 		else if(www.isDone)
 		{
 			m_Pic.GetComponent<Renderer>().material.mainTexture = www.texture;
-			// Only the single-person view tells the host that loading has finished, and only when
+			// Only the single-person view tells the host that loading has finished, whether or not
 			// the download succeeded.
 			if(this.name == "otherpeople")
 			{

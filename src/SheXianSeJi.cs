@@ -161,14 +161,15 @@ public class SheXianSeJi : MonoBehaviour {
 					// GameObject.Find, so bubble names must be unique in the scene.
 					if(hit.transform.name != "ZD" && hit.transform.name != "TX" && hit.transform.name != "OtherBiaoQian" && hit.transform.name != "otherpeople" && hit.transform.name != "Rubbet")
 					{
-						// Without braces only the name capture is skipped while raycasts are
-						// stopped. _isToMove and _isD are still set.
+						// While raycasts are stopped a bubble press does nothing.
 						if(!isStopShe)
+						{
 						_dName = hit.collider.gameObject.name;
 						_isToMove = true;
 						if(OverAll.isAllOver)
 						{
 							_isD = true;
+						}
 						}
 					}
 					
@@ -211,6 +212,7 @@ public class SheXianSeJi : MonoBehaviour {
 			{
 				GameObject.Find(_dName).GetComponent<MoveOnOff>().MoveOn();
 			}
+			_isToMove = false;
 
 			//头像的抬起
 			if(Tx_time < MOverTime && isPeopleDown)

@@ -70,13 +70,14 @@ public class JobTests
     public void FocusShowsOnePostAndRestoresTheList()
     {
         string o = Run(Loaded + "BuidXin BiaoQianChange http://api.example/post.json\nframes 3\nshow BuidXin\nshow OtherBiaoQian\nshow JianTou\nshow HuanYuan\n"
-            + "BuidXin BiaoQianHuanYuan\nshow BuidXin\nshow OtherBiaoQian\nshow HuanYuan");
+            + "BuidXin BiaoQianHuanYuan\nshow BuidXin\nshow OtherBiaoQian\nshow HuanYuan\nOtherBiaoQian MoveOn");
         Assert.Equal(new[] { "BuidXin active=True pos=(0.00, 0.00, 0.00) scale=(0.00, 0.00, 0.00)", "BuidXin active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00)" }, Shown(o, "BuidXin"));
         Assert.Equal(new[] { "OtherBiaoQian active=True pos=(0.00, 12.00, 60.00) scale=(7.00, 7.00, 7.00)", "OtherBiaoQian active=True pos=(0.00, 12.00, 60.00) scale=(0.00, 0.00, 0.00)" }, Shown(o, "OtherBiaoQian"));
         Assert.EndsWith("scale=(1.00, 1.00, 1.00) facing=(0.00, 0.24, 0.97)", Shown(o, "JianTou")[0]);
         Assert.StartsWith("HuanYuan active=True", Shown(o, "HuanYuan")[0]);
         Assert.StartsWith("HuanYuan active=False", Shown(o, "HuanYuan")[1]);
         Assert.Contains("android: BiaoQianFanHui(\"\")", o);
+        Assert.Contains("ios: _moodIDUp(\"m7\")", o);
     }
 
     [Fact]
@@ -134,9 +135,10 @@ public class JobTests
     [Fact]
     public void HostTouchControls()
     {
-        string o = Run(Loaded + "SheXianSeJi StopSheXian\npress 540 968\nrelease\nSheXianSeJi StartSheXian\nshow Camera\nSheXianSeJi CloseGs\nshow Camera\n"
+        string o = Run(Loaded + "SheXianSeJi StopSheXian\npress 540 968\nframes 60\nrelease\nSheXianSeJi StartSheXian\nshow Camera\nSheXianSeJi CloseGs\nshow Camera\n"
             + "SheXianSeJi OpenGs\npress 540 968\nSheXianSeJi RestName\nrelease\nSheXianSeJi CloseGame\nshow MuBiao");
         Assert.DoesNotContain("_FaSongId", o);
+        Assert.DoesNotContain("XiaoShiZhenDong", o);
         Assert.Contains("blur=on", o);
         Assert.Contains("blur=off", o);
         Assert.Empty(Shown(o, "MuBiao"));
@@ -145,13 +147,13 @@ public class JobTests
     [Fact]
     public void PeopleBubbleFilledAndLocked()
     {
-        string o = Run("person 0 0 100 Ann user.png p1\nperson 3 1 50 Cy user.png p9\nshow TX\nTX CloseButton\nperson 0 0 300 Ann user.png p1\nshow TX\nTX OpenButton\nshow TX");
+        string o = Run("person 0 0 100 Ann user.png p1\nperson 3 1 50 Cy user.png p9\nshow TX\nTX CloseButton\nperson 0 0 300 Ann user.png p1\nshow TX\nTX OpenButton\nshow TX\nperson 3 1 50 Cy missing.png p9");
         Assert.Equal(new[] { "TX active=True pos=(-200.00, -300.00, 0.00) scale=(20.00, 20.00, 20.00)", "TX active=True pos=(-200.00, -300.00, 0.00) scale=(20.00, 20.00, 20.00)", "TX active=True pos=(-200.00, -300.00, 0.00) scale=(0.00, 0.00, 0.00)" }, Shown(o, "TX")[..3]);
         Assert.Contains("Name active=True pos=(0.00, 0.00, 0.00) scale=(1.00, 1.00, 1.00) text=\"Ann\"", o);
         Assert.Contains("W active=True", o);
         Assert.Contains("M active=False", o);
         Assert.Contains("texture=2x2", o);
-        Assert.Equal(1, Count(o, "android: surround_close_loading(\"\")"));
+        Assert.Equal(2, Count(o, "android: surround_close_loading(\"\")"));
     }
 
     [Fact]

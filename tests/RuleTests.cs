@@ -51,11 +51,14 @@ public class RuleTests
     }
 
     [Fact]
-    public void EmptyTagListClosesLoadingAtOnce()
+    public void EmptyTagListClosesLoadingAtOnceAndAReloadWaitsForTheLoadInFlight()
     {
-        string o = Run("BuidXin AllRun\nBuidXin RestUrl http://api.example/empty.json\nframes 5\nshow Xin0");
-        Assert.Equal(1, Count(o, "android: surround_close_loading(\"\")"));
+        string o = Run("BuidXin AllRun\nBuidXin RestUrl http://api.example/empty.json\nframes 5\nshow Xin0\n"
+            + "BuidXin RestUrl http://api.example/tags.json\nframes 5\nshow Xin0\nBuidXin RestUrl http://api.example/empty.json\nframes 60\nshow Xin5");
+        Assert.Equal(1, Count(o.Split("Xin0 active")[0], "android: surround_close_loading(\"\")"));
         Assert.Contains("scale=(0.00, 0.00, 0.00)", Shown(o, "Xin0")[0]);
+        Assert.Contains("scale=(5.00, 5.00, 5.00)", Shown(o, "Xin0")[1]);
+        Assert.Contains("scale=(0.00, 0.00, 0.00)", Shown(o, "Xin5")[0]);
     }
 
     [Fact]
@@ -71,7 +74,7 @@ public class RuleTests
     public void SurroundHidBlocksTapsUntilCanDoMove()
     {
         string o = Run(Loaded + "press 540 968\nrelease\nframes 5\nSheXianSeJi surround_hid\nframes 200\nshow Xin0\nshow Camera\n"
-            + "press 540 968\nrelease\nSheXianSeJi CanDoMove\npress 540 968\nrelease");
+            + "press 540 968\nrelease\nSheXianSeJi CanDoMove\npress 540 968\nrelease\npress 100 100\nrelease");
         Assert.Equal("Xin0 active=True pos=(0.00, 8.00, -40.00) scale=(5.00, 5.00, 5.00)", Shown(o, "Xin0")[0]);
         Assert.EndsWith("blur=off", Shown(o, "Camera")[0]);
         Assert.Equal(2, Count(o, "_FaSongId"));

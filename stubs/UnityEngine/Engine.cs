@@ -21,6 +21,9 @@ namespace UnityEngine
             return new GameObject(prefab.name + "(Clone)");
         }
 
+        /// <summary>Only textures are destroyed, and they hold no native memory here.</summary>
+        public static void Destroy(Object obj) { }
+
         public static implicit operator bool(Object o) => o != null;
     }
 

@@ -109,7 +109,7 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
     }
 
-    public class Texture
+    public class Texture : Object
     {
         public int width { get; protected set; }
         public int height { get; protected set; }
