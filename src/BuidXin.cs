@@ -79,26 +79,26 @@ public class BuidXin : MonoBehaviour
         {
             JsonData quadInfo = JsonMapper.ToObject(www.text);
             //Quad-info data.
-            string kk;
+            string imageKey;
             // This uses the same image choice as DuQutext: music with a non-empty qiniu_key takes
             // qiniu_album_pic.
             if (quadInfo["data"]["type"].ToString() == "music")
             {
                 if (quadInfo["data"]["qiniu_key"].ToString() != string.Empty)
                 {
-                    kk = quadInfo["data"]["qiniu_album_pic"].ToString();
+                    imageKey = quadInfo["data"]["qiniu_album_pic"].ToString();
                 }
                 else
                 {
-                    kk = quadInfo["data"]["qiniu_key"].ToString();
+                    imageKey = quadInfo["data"]["qiniu_key"].ToString();
                 }
             }
             else
             {
-                kk = quadInfo["data"]["qiniu_key"].ToString();
+                imageKey = quadInfo["data"]["qiniu_key"].ToString();
             }
 
-            StartCoroutine(SetX(quadInfo["data"]["azimuth"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_id"].ToString(), kk, quadInfo["data"]["content"].ToString(), quadInfo["data"]["type"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_img"].ToString(), quadInfo["data"]["sex"].ToString(), quadInfo["data"]["mood_id"].ToString(), quadInfo["data"]["street_address"].ToString()));
+            StartCoroutine(SetX(quadInfo["data"]["azimuth"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_id"].ToString(), imageKey, quadInfo["data"]["content"].ToString(), quadInfo["data"]["type"].ToString(), quadInfo["data"]["distance"].ToString(), quadInfo["data"]["user_img"].ToString(), quadInfo["data"]["sex"].ToString(), quadInfo["data"]["mood_id"].ToString(), quadInfo["data"]["street_address"].ToString()));
         }
 
         yield return null;
@@ -591,74 +591,74 @@ public class BuidXin : MonoBehaviour
            string user_image, string _wmZhi, string _mood, string _dizhi)
     {
         //setview
-        float ss = float.Parse(_jl);
-        if (ss < 20)
+        float height = float.Parse(_jl);
+        if (height < 20)
         {
             _jl = "30";
         }
 
         // Unlike BuidX, no 180 degrees are added here, so the focused post sits on the raw
         // azimuth. For example, azimuth 90 gives 1.5708 rad, so cos is about 0 and sin is 1.
-        string m_jd = (float.Parse(_jd) * 3.1415926f / 180).ToString();
-        float m_juli = float.Parse(_jl);
+        string angle = (float.Parse(_jd) * 3.1415926f / 180).ToString();
+        float distance = float.Parse(_jl);
         o_people.gameObject.GetComponent<MoveOnOff>().SetLong(float.Parse(_jl));
         o_people.gameObject.GetComponent<MoveOnOff>().SetInfo(id, image, contect, type, user_image, _mood);
         o_people.gameObject.GetComponent<V2Type>().SetInfo(id, image, user_image, contect, type, _dizhi);
         o_people.gameObject.GetComponent<MoveOnOff>().SetWMan(int.Parse(_wmZhi));
-        //大小//ss//speden
+        //大小//height//speden
         o_people.gameObject.GetComponentInChildren<TextMesh>().text = _long + "m";
-        if (m_juli >= 0 && m_juli <= 30)
+        if (distance >= 0 && distance <= 30)
         {
-            ss /= 5;
+            height /= 5;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(1);
             o_people.gameObject.transform.localScale = new Vector3(m_1, m_1, m_1);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_1);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s1);
         }
-        else if (m_juli > 30 && m_juli <= 50)
+        else if (distance > 30 && distance <= 50)
         {
-            ss /= 5;
+            height /= 5;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(2);
             o_people.gameObject.transform.localScale = new Vector3(m_2, m_2, m_2);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s2);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_2);
         }
-        else if (m_juli > 50 && m_juli <= 100)
+        else if (distance > 50 && distance <= 100)
         {
-            ss /= 5;
+            height /= 5;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(3);
             o_people.gameObject.transform.localScale = new Vector3(m_3, m_3, m_3);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s3);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_3);
         }
-        else if (m_juli > 100 && m_juli <= 200)
+        else if (distance > 100 && distance <= 200)
         {
 
-            ss /= 4;
+            height /= 4;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(4);
             o_people.gameObject.transform.localScale = new Vector3(m_4, m_4, m_4);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s4);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_4);
         }
-        else if (m_juli > 200 && m_juli <= 300)
+        else if (distance > 200 && distance <= 300)
         {
-            ss /= 3;
+            height /= 3;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(5);
             o_people.gameObject.transform.localScale = new Vector3(m_5, m_5, m_5);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s5);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_5);
         }
-        else if (m_juli > 300 && m_juli <= 400)
+        else if (distance > 300 && distance <= 400)
         {
-            ss /= 2;
+            height /= 2;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(6);
             o_people.gameObject.transform.localScale = new Vector3(m_6, m_6, m_6);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s6);
             o_people.gameObject.GetComponent<MoveOnOff>().setSize(m_6);
         }
-        else if (m_juli > 400 && m_juli <= 500)
+        else if (distance > 400 && distance <= 500)
         {
-            ss /= 1.5f;
+            height /= 1.5f;
             o_people.gameObject.GetComponent<MoveOnOff>().setLookTime(7);
             o_people.gameObject.transform.localScale = new Vector3(m_7, m_7, m_7);
             o_people.gameObject.GetComponent<MoveOnOff>().setSpeen(m_s7);
@@ -668,8 +668,8 @@ public class BuidXin : MonoBehaviour
         // distance from the branch above. A distance over 500 matches no branch, so its scale,
         // speed and look time keep their previous values and y stays at the full distance.
         o_people.gameObject.transform.localPosition = new
-       Vector3(Mathf.Cos(float.Parse(m_jd)) * float.Parse(_jl),
-     ss, Mathf.Sin(float.Parse(m_jd)) * float.Parse(_jl));
+       Vector3(Mathf.Cos(float.Parse(angle)) * float.Parse(_jl),
+     height, Mathf.Sin(float.Parse(angle)) * float.Parse(_jl));
         o_people.gameObject.GetComponent<MoveOnOff>().SetPosition(o_people.gameObject.transform.localPosition);
         yield return null;
     }
@@ -678,18 +678,18 @@ public class BuidXin : MonoBehaviour
     {
         // The height is taken from the distance as received, before any replacement below. So a
         // post at 12 m is placed on a radius of 30 but at a height of 12/5 = 2.4.
-        float ss = float.Parse(_jl);
+        float height = float.Parse(_jl);
         // Distances under 20 are pushed out to a radius of 30. The label text still shows the
         // original distance through _long.
-        if (ss < 20)
+        if (height < 20)
         {
             _jl = "30";
         }
         // The azimuth is turned by 180 degrees before converting to radians. For example, azimuth
         // 90 becomes 270 degrees, which is 4.712 rad, so cos is about 0 and sin is -1. With a
         // distance of 40 the marker lands near (0, 8, -40).
-        string m_jd = ((float.Parse(_jd) + 180) * 3.1415926f / 180).ToString();
-        float m_juli = float.Parse(_jl);
+        string angle = ((float.Parse(_jd) + 180) * 3.1415926f / 180).ToString();
+        float distance = float.Parse(_jl);
         // Each marker waits 0.1 s times its index, so with 10 posts the last one is filled after
         // 0.9 s. Because WaitForSeconds uses scaled time, StopGame (timeScale 0) holds these
         // coroutines until PlayGame.
@@ -703,59 +703,59 @@ public class BuidXin : MonoBehaviour
         transform.GetChild(i).gameObject.transform.parent = transform;
         transform.GetChild(i).gameObject.name = "Xin" + i.ToString();
         transform.GetChild(i).gameObject.GetComponentInChildren<TextMesh>().text = _long + "m";
-        //大小//ss//speden
-        if (m_juli >= 0 && m_juli <= 30)
+        //大小//height//speden
+        if (distance >= 0 && distance <= 30)
         {
-            ss /= 5;
+            height /= 5;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(1);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_1, m_1, m_1);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_1);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s1);
         }
-        else if (m_juli > 30 && m_juli <= 50)
+        else if (distance > 30 && distance <= 50)
         {
-            ss /= 5;
+            height /= 5;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(2);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_2, m_2, m_2);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s2);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_2);
 
         }
-        else if (m_juli > 50 && m_juli <= 100)
+        else if (distance > 50 && distance <= 100)
         {
-            ss /= 5;
+            height /= 5;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(3);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_3, m_3, m_3);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s3);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_3);
         }
-        else if (m_juli > 100 && m_juli <= 200)
+        else if (distance > 100 && distance <= 200)
         {
-            ss /= 4;
+            height /= 4;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(4);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_4, m_4, m_4);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s4);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_4);
         }
-        else if (m_juli > 200 && m_juli <= 300)
+        else if (distance > 200 && distance <= 300)
         {
-            ss /= 3;
+            height /= 3;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(5);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_5, m_5, m_5);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s5);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_5);
         }
-        else if (m_juli > 300 && m_juli <= 400)
+        else if (distance > 300 && distance <= 400)
         {
-            ss /= 2;
+            height /= 2;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(6);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_6, m_6, m_6);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s6);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSize(m_6);
         }
-        else if (m_juli > 400 && m_juli <= 500)
+        else if (distance > 400 && distance <= 500)
         {
-            ss /= 1.5f;
+            height /= 1.5f;
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setLookTime(7);
             transform.GetChild(i).gameObject.transform.localScale = new Vector3(m_7, m_7, m_7);
             transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().setSpeen(m_s7);
@@ -765,8 +765,8 @@ public class BuidXin : MonoBehaviour
         // The position is on a circle of radius _jl in the x/z plane, and y is the divided
         // distance. For example, a distance of 150 falls in the 100–200 band, so y = 150/4 = 37.5.
         transform.GetChild(i).gameObject.transform.localPosition = new
-        Vector3(Mathf.Cos(float.Parse(m_jd)) * float.Parse(_jl),
-        ss, Mathf.Sin(float.Parse(m_jd)) * float.Parse(_jl));
+        Vector3(Mathf.Cos(float.Parse(angle)) * float.Parse(_jl),
+        height, Mathf.Sin(float.Parse(angle)) * float.Parse(_jl));
         transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().SetPosition(transform.GetChild(i).gameObject.transform.localPosition);
         // m_g only grows as each delayed coroutine finishes. A filter applied before all of them
         // finish skips the markers that are not yet added.

@@ -11,7 +11,7 @@ public class SheXianSeJi : MonoBehaviour {
 	/// Hold threshold in seconds shared by the avatar hold and the bubble hold.
 	/// </summary>
 	public  float MOverTime = 1;
-	private  bool	_isD;
+	private  bool	_isBubbleDown;
 	private bool _isToMove;
 	private string _dName  = string.Empty;
 	public Camera _Camera;
@@ -168,7 +168,7 @@ public class SheXianSeJi : MonoBehaviour {
 						_isToMove = true;
 						if(OverAll.isAllOver)
 						{
-							_isD = true;
+							_isBubbleDown = true;
 						}
 						}
 					}
@@ -201,7 +201,7 @@ public class SheXianSeJi : MonoBehaviour {
 				}
 			}
 
-			_isD = false;
+			_isBubbleDown = false;
 			//头像的按下抬起
 			isTXPassd = false;
 			Tx_time = 0;
@@ -260,7 +260,7 @@ public class SheXianSeJi : MonoBehaviour {
 			isPeopleDown = false;
 		}
 
-		if(_isD)
+		if(_isBubbleDown)
 		{
 			_mDaojishi += Time.deltaTime;
 		}
@@ -289,7 +289,7 @@ public class SheXianSeJi : MonoBehaviour {
 
 			// Clearing the name stops a later release from opening the popped bubble.
 			_dName = string.Empty;
-			_isD = false;
+			_isBubbleDown = false;
 			_mDaojishi = 0;
 		}
 	}

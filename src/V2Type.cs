@@ -98,28 +98,28 @@ public class V2Type : MonoBehaviour {
 		// A line break follows every 4th character, and input longer than 9 characters is cut to 9
 		// followed by ".....". For example "abcdefghijk" becomes "abcd\r\nefgh\r\ni.....".
 		jiexi = 1;
-		string htmlResult = string.Empty;
-		char[] a = str.ToCharArray();
-		for(int i=0  ;i<a.Length  ;++i)
+		string result = string.Empty;
+		char[] chars = str.ToCharArray();
+		for(int i=0  ;i<chars.Length  ;++i)
 		{
 
 			if(jiexi%4!=0)
 			{
-				htmlResult = htmlResult + a[i];
+				result = result + chars[i];
 			}
 			else{
-				htmlResult = htmlResult + a[i]+"\r\n";
+				result = result + chars[i]+"\r\n";
 			}
 
 			if(jiexi > 8)
 			{
-				htmlResult += ".....";
-				return htmlResult;
+				result += ".....";
+				return result;
 			}
 			jiexi++;
 		}
 
-		return htmlResult;
+		return result;
 	}
 
 	private IEnumerator ReadImage()
