@@ -92,7 +92,7 @@ public class RoundPeopleReadInfo : MonoBehaviour {
 		if(this.name != "otherpeople" && m_juli > this.transform.parent.GetComponent<BuildZhouBian>().GetValu()*500 && !isXiaoShi && isClose == false)
 		{
 			// A bubble that is not popped is hidden when it is out of range; a popped one stays hidden.
-			this.transform.localScale = new Vector3(0,0,0);
+			this.transform.localScale = Vector3.zero;
 		}
 		else if( this.name != "otherpeople" && m_juli < this.transform.parent.GetComponent<BuildZhouBian>().GetValu()*500 && !isXiaoShi && isClose == false)
 		{

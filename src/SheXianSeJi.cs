@@ -246,7 +246,7 @@ public class SheXianSeJi : MonoBehaviour {
 				isStopShe = false;
 				jilizi.transform.parent = m_tx.transform.parent;
 				jilizi.transform.localPosition = m_tx.transform.localPosition;
-				jilizi.transform.localScale = new Vector3(1,1,1);
+				jilizi.transform.localScale = Vector3.one;
 			}
 
 			// Marking the bubble popped keeps ChangeToChange from growing it back.
@@ -282,7 +282,7 @@ public class SheXianSeJi : MonoBehaviour {
 				isStopShe = false;
 				jilizi.transform.parent = this.transform;
 				jilizi.transform.localPosition = GameObject.Find(_dName).gameObject.transform.localPosition;
-				jilizi.transform.localScale = new Vector3(1,1,1);
+				jilizi.transform.localScale = Vector3.one;
 			}
 			GameObject.Find(_dName).gameObject.GetComponent<MoveOnOff>().ChangeToNO();
 			GameObject.Find(_dName).gameObject.transform.localScale = Vector3.zero;

@@ -8,7 +8,7 @@ public class SystemInfo : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//ios休眠时间
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	// Update is called once per frame
