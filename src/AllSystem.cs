@@ -67,7 +67,7 @@ public class AllSystem : MonoBehaviour
                 m_ren.SetActive(true);
                 isPeople = true;
                 OverAll.WorldType = "people";
-                OverAll.jo.Call("PeopleDown", new object[] { string.Empty });
+                OverAll.jo.Call("PeopleDown", string.Empty);
             }
             else if(isPeople)
             {

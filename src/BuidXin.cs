@@ -599,9 +599,9 @@ public class BuidXin : MonoBehaviour
 
         // Unlike BuidX, no 180 degrees are added here, so the focused post sits on the raw
         // azimuth. For example, azimuth 90 gives 1.5708 rad, so cos is about 0 and sin is 1.
-        string angle = (float.Parse(_jd) * 3.1415926f / 180).ToString();
+        float angle = float.Parse(_jd) * 3.1415926f / 180;
         float distance = float.Parse(_jl);
-        o_people.gameObject.GetComponent<MoveOnOff>().SetLong(float.Parse(_jl));
+        o_people.gameObject.GetComponent<MoveOnOff>().SetLong(distance);
         o_people.gameObject.GetComponent<MoveOnOff>().SetInfo(id, image, contect, type, user_image, _mood);
         o_people.gameObject.GetComponent<V2Type>().SetInfo(id, image, user_image, contect, type, _dizhi);
         o_people.gameObject.GetComponent<MoveOnOff>().SetWMan(int.Parse(_wmZhi));
@@ -668,8 +668,8 @@ public class BuidXin : MonoBehaviour
         // distance from the branch above. A distance over 500 matches no branch, so its scale,
         // speed and look time keep their previous values and y stays at the full distance.
         o_people.gameObject.transform.localPosition = new
-       Vector3(Mathf.Cos(float.Parse(angle)) * float.Parse(_jl),
-     height, Mathf.Sin(float.Parse(angle)) * float.Parse(_jl));
+       Vector3(Mathf.Cos(angle) * distance,
+     height, Mathf.Sin(angle) * distance);
         o_people.gameObject.GetComponent<MoveOnOff>().SetPosition(o_people.gameObject.transform.localPosition);
         yield return null;
     }
@@ -688,14 +688,14 @@ public class BuidXin : MonoBehaviour
         // The azimuth is turned by 180 degrees before converting to radians. For example, azimuth
         // 90 becomes 270 degrees, which is 4.712 rad, so cos is about 0 and sin is -1. With a
         // distance of 40 the marker lands near (0, 8, -40).
-        string angle = ((float.Parse(_jd) + 180) * 3.1415926f / 180).ToString();
+        float angle = (float.Parse(_jd) + 180) * 3.1415926f / 180;
         float distance = float.Parse(_jl);
         // Each marker waits 0.1 s times its index, so with 10 posts the last one is filled after
         // 0.9 s. Because WaitForSeconds uses scaled time, StopGame (timeScale 0) holds these
         // coroutines until PlayGame.
         yield return new WaitForSeconds(_time * 0.1f);
         //when wake up;
-        transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().SetLong(float.Parse(_jl));
+        transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().SetLong(distance);
         transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().SetInfo(id, image, contect, type, user_image, _mood);
         transform.GetChild(i).gameObject.GetComponent<V2Type>().SetInfo(id, image, user_image, contect, type, _dizhi);
 
@@ -765,8 +765,8 @@ public class BuidXin : MonoBehaviour
         // The position is on a circle of radius _jl in the x/z plane, and y is the divided
         // distance. For example, a distance of 150 falls in the 100–200 band, so y = 150/4 = 37.5.
         transform.GetChild(i).gameObject.transform.localPosition = new
-        Vector3(Mathf.Cos(float.Parse(angle)) * float.Parse(_jl),
-        height, Mathf.Sin(float.Parse(angle)) * float.Parse(_jl));
+        Vector3(Mathf.Cos(angle) * distance,
+        height, Mathf.Sin(angle) * distance);
         transform.GetChild(i).gameObject.GetComponent<MoveOnOff>().SetPosition(transform.GetChild(i).gameObject.transform.localPosition);
         // m_g only grows as each delayed coroutine finishes. A filter applied before all of them
         // finish skips the markers that are not yet added.
