@@ -1,13 +1,6 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.IO;
-using DG.Tweening;
-using LitJson;
 using UnityEngine;
-using UnityEngine.iOS;
-using UnityEngine.UI;
-using Random = UnityEngine.Random;
 
 public class AllSystem : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using DG.Tweening;
 using UnityEngine.UI;
 public class BuidXin : MonoBehaviour
 {

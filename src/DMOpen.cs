@@ -1,9 +1,6 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using DG.Tweening;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System;
 
 /// <summary>
 /// Post bubble: shows the post image or video frame, the poster's avatar and a short caption, and

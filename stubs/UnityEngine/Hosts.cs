@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI components, its UnityEngine.iOS namespace, and the Android host app that
+// Stand-in for Unity's UI components and the Android host app that
 // the scripts reach through AndroidJavaObject: each Call is printed with its arguments.
 using System;
 using System.Linq;
@@ -21,12 +21,6 @@ namespace UnityEngine.UI
     {
         public float value;
     }
-}
-
-namespace UnityEngine.iOS
-{
-    /// <summary>The scripts name this namespace and call none of its members.</summary>
-    public static class Device { }
 }
 
 namespace UnityEngine
