@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 using static Example;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the features rest on.</summary>
 public class RuleTests
 {
     /// <summary>Which of the sample markers each `show` of them found active, as T and F.</summary>

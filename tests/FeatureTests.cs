@@ -2,8 +2,8 @@ using System.IO;
 using Xunit;
 using static Example;
 
-/// <summary>One test a job of the app, through the example.</summary>
-public class JobTests
+/// <summary>One test for each thing the app does, through the example.</summary>
+public class FeatureTests
 {
     [Fact]
     public void HostChangesViewAndChangeNeiBuFlipsBack()
