@@ -305,9 +305,6 @@ public class SDK{
 		}
 	}
 
-	/// <summary>
-	/// The only wrapper written with a separate brace line; it behaves the same as the others.
-	/// </summary>
 	public static void PeopleDown()
 	{
 		if(Application.platform != RuntimePlatform.OSXEditor)

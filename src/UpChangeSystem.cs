@@ -27,7 +27,7 @@ public class UpChangeSystem : MonoBehaviour {
 	}
 	public void DanMuOC()
 	{
-		// The flag and DMisOpen always flip together. The else-if is simply the opposite case.
+		// The flag and DMisOpen always flip together.
 		if(isDopen)
 		{
 			D_open.SetActive(true);
